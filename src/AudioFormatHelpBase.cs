@@ -10,8 +10,8 @@ namespace SelneTor
         /// <summary>
         /// 支持的音频格式
         /// </summary>
-        public static string OutAudoFileFilter { get { return "*.mp3" + ";" + "*.wav" + ";" + "*.au" + ";" + "*.ogg" + ";" + "*.flac" + ";" + "*.mp2" + ";" + "*.mp4a"
-            + ";" + "*.mp4r" + ";" + "*.aac" + ";" + "*.ac3" + ";" + "*.amr" + ";" + "*.wma" + ";" + "*.aiff"; } }
+        public static string OutAudoFileFilter { get { return "*.mp3" + ";" + "*.wav" + ";" + "*.au" + ";" + "*.ogg" + ";" + "*.flac" + ";" + "*.mp2" + ";" + "*.m4a"
+            + ";" + "*.m4r" + ";" + "*.aac" + ";" + "*.ac3" + ";" + "*.amr" + ";" + "*.wma" + ";" + "*.aiff"; } }
 
         //采样率参考值
         public static string CYLMP3File { get { return "8000" + ";" + "11025" + ";" + "12000" + ";" + "16000" + ";" + "22050" + ";" + "24000" + ";" + "32000" + ";" + "44100" + ";" + "48000"; } }

@@ -414,7 +414,7 @@ namespace SelneTor
         //复制文本事件
         private void btnCopyText_Click(object sender, RoutedEventArgs e)
         {
-
+            Clipboard.SetText(TbkUserOpenId.Text);
         }
 
         private void Button_OpenVipVisClick(object sender, RoutedEventArgs e)
@@ -986,7 +986,7 @@ namespace SelneTor
                 var DCGS = AudioFormatHelpBase.DCGSArray[DCGSSelectedIndex];
 
                 //cyl
-                if (DCGS.Contents.ToUpper() == "OGG")
+                if (DCGS.Note.ToUpper() == "OGG")
                 {
                     // Index 0 in the sample-rate list adds no -ar, so FFmpeg keeps the rate of the
                     // recording.
@@ -1010,7 +1010,7 @@ namespace SelneTor
                 }
 
                 //  压缩比
-                if (DCGS.Contents.ToUpper() == "OGG")
+                if (DCGS.Note.ToUpper() == "OGG")
                 {
                     if (ZLSelectedIndex >= 0)
                     {
@@ -1035,7 +1035,7 @@ namespace SelneTor
 
                 // M4R output is forced to AAC in an MP4 container, since the extension alone would
                 // not pick them.
-                if (DCGS.Contents.ToUpper() == "M4R")
+                if (DCGS.Note.ToUpper() == "M4R")
                 {
                     _arguments.Append($" -c:a aac -f mp4");
                 }
@@ -1804,6 +1804,7 @@ namespace SelneTor
             try
             {
                 TbxFilePath.Text = AssemblyInfoHelpBase.OutDefaultPath;
+                AssemblyInfoHelpBase.AudioSavePath = AssemblyInfoHelpBase.OutDefaultPath;
             }
             catch { }
         }
