@@ -1,6 +1,7 @@
 using IniParser;
 using IniParser.Model;
 using System.IO;
+using System.Text;
 
 namespace SelneTor.HelpBase
 {
@@ -19,7 +20,7 @@ namespace SelneTor.HelpBase
 
         private IniData ReadData()
         {
-            return File.Exists(iniPath) ? parser.ReadFile(iniPath) : new IniData();
+            return File.Exists(iniPath) ? parser.ReadFile(iniPath, Encoding.UTF8) : new IniData();
         }
 
         /// <summary>
@@ -37,7 +38,7 @@ namespace SelneTor.HelpBase
         {
             var data = ReadData();
             data[section][key] = value;
-            parser.WriteFile(iniPath, data);
+            parser.WriteFile(iniPath, data, Encoding.UTF8);
         }
     }
 }
