@@ -1,7 +1,7 @@
 // 会员服务器的替身（stand-in）：真正的会员服务器在这里拿不到。
 // 它在 127.0.0.1 的指定端口上以 HTTP 应答 SelneTor 的 HttpHelper 发出的请求（表单 POST），
 // 用户保存在指定的 JSON 文件中：{ "users": [...], "ocpc": [...] }。
-// 任何请求都不会让人成为会员：会员只来自事先写好的用户文件。
+// 任何请求都不会让人成为会员：会员只来自事先写好的用户文件，到期日期已过的会员按非会员应答。
 // 用法：MemberServer.exe 端口 用户文件
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -121,13 +121,12 @@ namespace MemberServer
                             users.Add(user);
                             Save(data);
                         }
-                        return user.ToString(Formatting.None);
+                        return AsAnswered(user);
                     case "userinfo":
-                        return user?.ToString(Formatting.None) ?? "null";
+                        return user == null ? "null" : AsAnswered(user);
                     case "expire":
                         //会员已到期时返回到期日期
-                        var expiretime = (string)user?["expiretime"];
-                        return user != null && (int)user["isreg"] >= 1 && DateTime.TryParse(expiretime, out var date) && date < DateTime.Now ? expiretime : NotExpired;
+                        return Expired(user) ? (string)user["expiretime"] : NotExpired;
                     case "ocpc":
                         var ocpc = (JArray)(data["ocpc"] ?? (data["ocpc"] = new JArray()));
                         ocpc.Add(form.TryGetValue("oc", out var oc) ? oc : string.Empty);
@@ -136,6 +135,23 @@ namespace MemberServer
                 }
                 return string.Empty;
             }
+        }
+
+        //会员的到期日期已过
+        private static bool Expired(JObject user)
+        {
+            return user != null && (int)user["isreg"] >= 1 && DateTime.TryParse((string)user["expiretime"], out var date) && date < DateTime.Now;
+        }
+
+        //已到期的会员按非会员应答（isreg 为 0），其余照记录原样，用户文件不改
+        private static string AsAnswered(JObject user)
+        {
+            var answer = (JObject)user.DeepClone();
+            if (Expired(user))
+            {
+                answer["isreg"] = 0;
+            }
+            return answer.ToString(Formatting.None);
         }
 
         private void Save(JObject data)

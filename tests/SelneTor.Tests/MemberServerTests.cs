@@ -42,7 +42,7 @@ namespace SelneTor.Tests
         }
 
         [Fact]
-        public void GetExpireDateGivesTheDateOnlyForAnExpiredMember()
+        public void AnExpiredMemberCountsAsNoneButGetExpireDateGivesTheDate()
         {
             StartServer(@"{ ""users"": [
                 { ""openid"": ""expired"", ""isreg"": 1, ""expiretime"": ""2020-01-01 00:00:00"" },
@@ -52,6 +52,11 @@ namespace SelneTor.Tests
             Assert.Equal("2020-01-01 00:00:00", HttpHelper.GetExpireDate("expired", AssemblyInfoHelpBase.Ptype));
             Assert.Equal("pdf360_null", HttpHelper.GetExpireDate("current", AssemblyInfoHelpBase.Ptype));
             Assert.Equal("pdf360_null", HttpHelper.GetExpireDate("normal", AssemblyInfoHelpBase.Ptype));
+            // 已到期的会员按非会员应答，到期日期照旧
+            var expired = AssemblyInfoHelpBase.GetUserInfo("expired", null, null);
+            Assert.Equal(0, expired.isreg);
+            Assert.Equal("2020-01-01 00:00:00", expired.expiretime);
+            Assert.Equal(1, AssemblyInfoHelpBase.GetUserInfo("current", null, null).isreg);
         }
 
         [Fact]
