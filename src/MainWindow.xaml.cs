@@ -284,6 +284,7 @@ namespace SelneTor
                 if (InputDevices.Count >= 1)
                 {
                     // 获取默认输入设备（麦克风）
+                    deviceCapture?.Dispose();
                     deviceCapture = enumerator.GetDefaultAudioEndpoint(DataFlow.Capture, Role.Multimedia);
                     slider1.Value = deviceCapture.AudioEndpointVolume.MasterVolumeLevelScalar * 100;
                 }
@@ -297,6 +298,7 @@ namespace SelneTor
                 if (OutputDevices.Count >= 1)
                 {
                     // 获取默认输出设备（扬声器）
+                    device?.Dispose();
                     device = enumerator.GetDefaultAudioEndpoint(DataFlow.Render, Role.Multimedia);
                     slider2.Value = device.AudioEndpointVolume.MasterVolumeLevelScalar * 100;
                 }
@@ -1094,6 +1096,7 @@ namespace SelneTor
                     StandardErrorEncoding = Encoding.UTF8
                 };
 
+                ProcessFfmpeg?.Dispose();
                 ProcessFfmpeg = new Process() { StartInfo = startInfo };
 
                 ProcessFfmpeg.OutputDataReceived += (sender, e) =>
@@ -1231,13 +1234,13 @@ namespace SelneTor
             catch (InvalidOperationException ex)
             {
                 LogHelpBase.LogException(ex, "decompressionerror_log");
-                MaskinVis.Visibility = Visibility.Collapsed;
+                Dispatcher.Invoke(new Action(() => MaskinVis.Visibility = Visibility.Collapsed));
                 ErrorOpeningOutputFilesChange();
             }
             catch (Exception ex)
             {
                 LogHelpBase.LogException(ex, "decompressionerror_log");
-                MaskinVis.Visibility = Visibility.Collapsed;
+                Dispatcher.Invoke(new Action(() => MaskinVis.Visibility = Visibility.Collapsed));
                 ErrorOpeningOutputFilesChange();
             }
         }
