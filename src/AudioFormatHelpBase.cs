@@ -10,7 +10,7 @@ namespace SelneTor
         /// <summary>
         /// 支持的音频格式
         /// </summary>
-        public static string OutAudoFileFilter { get { return "*.mp3" + ";" + "*.wav" + ";" + "*.au" + ";" + "*.ogg" + ";" + "*.flac" + ";" + "*.mp2" + ";" + "*.m4a"
+        public static string OutAudioFileFilter { get { return "*.mp3" + ";" + "*.wav" + ";" + "*.au" + ";" + "*.ogg" + ";" + "*.flac" + ";" + "*.mp2" + ";" + "*.m4a"
             + ";" + "*.m4r" + ";" + "*.aac" + ";" + "*.ac3" + ";" + "*.amr" + ";" + "*.wma" + ";" + "*.aiff"; } }
 
         //采样率参考值
@@ -31,16 +31,16 @@ namespace SelneTor
         public static List<GlobalComboBox> CYLMP3Array = setCYLMP3Array();
         //质量
         public static List<GlobalComboBox> ZLMP3Array = setZLMP3Array();
-        public static List<GlobalComboBox> ZLWAVArray = setZLAWVArray();
+        public static List<GlobalComboBox> ZLWAVArray = setZLWAVArray();
         public static List<GlobalComboBox> ZLAMRArray = setZLAMRArray();
         public static List<GlobalComboBox> ZLOGGArray = setZLOGGArray();
-        public static List<GlobalComboBox> FLACArray = setZLAWVArray();
+        public static List<GlobalComboBox> FLACArray = setZLWAVArray();
         public static List<GlobalComboBox> MP2Array = setZLMP3Array();
         public static List<GlobalComboBox> M4RArray = setZLMP3Array();
         public static List<GlobalComboBox> AACArray = setZLMP3Array();
         public static List<GlobalComboBox> AC3Array = setAC3Array();
         public static List<GlobalComboBox> WMAArray = setZLMP3Array();
-        public static List<GlobalComboBox> AIFFArray = setZLAWVArray();
+        public static List<GlobalComboBox> AIFFArray = setZLWAVArray();
         /// <summary>
         /// 声道
         /// </summary>
@@ -69,7 +69,7 @@ namespace SelneTor
             GlobalComboBox gcb;
             List<GlobalComboBox> ListDC = new List<GlobalComboBox>();
 
-            string[] _GSArray = OutAudoFileFilter.Split(';');
+            string[] _GSArray = OutAudioFileFilter.Split(';');
 
             if (_GSArray != null && _GSArray.Length > 0)
             {
@@ -233,45 +233,45 @@ namespace SelneTor
         private static List<GlobalComboBox> setZLMP3Array()
         {
             List<GlobalComboBox> ListZLMP3 = new List<GlobalComboBox>();
-            GlobalComboBox gcb = new GlobalComboBox(0, ((int)8).ToString(), "8kbps");
+            GlobalComboBox gcb = new GlobalComboBox(0, 8.ToString(), "8kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(1, ((int)16).ToString(), "16kbps");
+            gcb = new GlobalComboBox(1, 16.ToString(), "16kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(2, ((int)24).ToString(), "24kbps");
+            gcb = new GlobalComboBox(2, 24.ToString(), "24kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(3, ((int)32).ToString(), "32kbps");
+            gcb = new GlobalComboBox(3, 32.ToString(), "32kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(4, ((int)40).ToString(), "40kbps");
+            gcb = new GlobalComboBox(4, 40.ToString(), "40kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(5, ((int)48).ToString(), "48kbps");
+            gcb = new GlobalComboBox(5, 48.ToString(), "48kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(6, ((int)56).ToString(), "56kbps");
+            gcb = new GlobalComboBox(6, 56.ToString(), "56kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(7, ((int)64).ToString(), "64kbps");
+            gcb = new GlobalComboBox(7, 64.ToString(), "64kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(8, ((int)80).ToString(), "80kbps");
+            gcb = new GlobalComboBox(8, 80.ToString(), "80kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(9, ((int)96).ToString(), "96kbps");
+            gcb = new GlobalComboBox(9, 96.ToString(), "96kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(10, ((int)112).ToString(), "112kbps");
+            gcb = new GlobalComboBox(10, 112.ToString(), "112kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(11, ((int)128).ToString(), "128kbps");
+            gcb = new GlobalComboBox(11, 128.ToString(), "128kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(12, ((int)144).ToString(), "144kbps");
+            gcb = new GlobalComboBox(12, 144.ToString(), "144kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(13, ((int)160).ToString(), "160kbps");
+            gcb = new GlobalComboBox(13, 160.ToString(), "160kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(14, ((int)192).ToString(), "192kbps");
+            gcb = new GlobalComboBox(14, 192.ToString(), "192kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(15, ((int)224).ToString(), "224kbps");
+            gcb = new GlobalComboBox(15, 224.ToString(), "224kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(16, ((int)256).ToString(), "256kbps");
+            gcb = new GlobalComboBox(16, 256.ToString(), "256kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(17, ((int)320).ToString(), "320kbps");
+            gcb = new GlobalComboBox(17, 320.ToString(), "320kbps");
             ListZLMP3.Add(gcb);
             return ListZLMP3;
         }
-        private static List<GlobalComboBox> setZLAWVArray()
+        private static List<GlobalComboBox> setZLWAVArray()
         {
             List<GlobalComboBox> ListZLMP3 = new List<GlobalComboBox>();
             GlobalComboBox gcb = new GlobalComboBox(0, "无损", "无损");
@@ -313,47 +313,47 @@ namespace SelneTor
         private static List<GlobalComboBox> setAC3Array()
         {
             List<GlobalComboBox> ListZLMP3 = new List<GlobalComboBox>();
-            GlobalComboBox gcb = new GlobalComboBox(0, ((int)8).ToString(), "8kbps");
+            GlobalComboBox gcb = new GlobalComboBox(0, 8.ToString(), "8kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(1, ((int)16).ToString(), "16kbps");
+            gcb = new GlobalComboBox(1, 16.ToString(), "16kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(2, ((int)24).ToString(), "24kbps");
+            gcb = new GlobalComboBox(2, 24.ToString(), "24kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(3, ((int)32).ToString(), "32kbps");
+            gcb = new GlobalComboBox(3, 32.ToString(), "32kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(4, ((int)40).ToString(), "40kbps");
+            gcb = new GlobalComboBox(4, 40.ToString(), "40kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(5, ((int)48).ToString(), "48kbps");
+            gcb = new GlobalComboBox(5, 48.ToString(), "48kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(6, ((int)56).ToString(), "56kbps");
+            gcb = new GlobalComboBox(6, 56.ToString(), "56kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(7, ((int)64).ToString(), "64kbps");
+            gcb = new GlobalComboBox(7, 64.ToString(), "64kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(8, ((int)80).ToString(), "80kbps");
+            gcb = new GlobalComboBox(8, 80.ToString(), "80kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(9, ((int)96).ToString(), "96kbps");
+            gcb = new GlobalComboBox(9, 96.ToString(), "96kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(10, ((int)112).ToString(), "112kbps");
+            gcb = new GlobalComboBox(10, 112.ToString(), "112kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(11, ((int)128).ToString(), "128kbps");
+            gcb = new GlobalComboBox(11, 128.ToString(), "128kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(12, ((int)144).ToString(), "144kbps");
+            gcb = new GlobalComboBox(12, 144.ToString(), "144kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(13, ((int)160).ToString(), "160kbps");
+            gcb = new GlobalComboBox(13, 160.ToString(), "160kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(14, ((int)192).ToString(), "192kbps");
+            gcb = new GlobalComboBox(14, 192.ToString(), "192kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(15, ((int)224).ToString(), "224kbps");
+            gcb = new GlobalComboBox(15, 224.ToString(), "224kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(16, ((int)256).ToString(), "256kbps");
+            gcb = new GlobalComboBox(16, 256.ToString(), "256kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(17, ((int)320).ToString(), "320kbps");
+            gcb = new GlobalComboBox(17, 320.ToString(), "320kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(18, ((int)384).ToString(), "384kbps");
+            gcb = new GlobalComboBox(18, 384.ToString(), "384kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(19, ((int)448).ToString(), "448kbps");
+            gcb = new GlobalComboBox(19, 448.ToString(), "448kbps");
             ListZLMP3.Add(gcb);
-            gcb = new GlobalComboBox(20, ((int)512).ToString(), "512kbps");
+            gcb = new GlobalComboBox(20, 512.ToString(), "512kbps");
             ListZLMP3.Add(gcb);
             return ListZLMP3;
         }
@@ -471,7 +471,7 @@ namespace SelneTor
                 case 4://FLAC
                     _cylArray = AudioFormatHelpBase.setCYLWAVArray();
                     _sdArray = AudioFormatHelpBase.SDFLACArray;
-                    _zlArray = AudioFormatHelpBase.setZLAWVArray();
+                    _zlArray = AudioFormatHelpBase.setZLWAVArray();
                     break;
                 case 9://AC3
                     _cylArray = AudioFormatHelpBase.setCYLAC3Array();
@@ -491,7 +491,7 @@ namespace SelneTor
                 case 12://AIFF
                     _cylArray = AudioFormatHelpBase.setCYLWAVArray();
                     _sdArray = AudioFormatHelpBase.setSDWAVArray();
-                    _zlArray = AudioFormatHelpBase.setZLAWVArray();
+                    _zlArray = AudioFormatHelpBase.setZLWAVArray();
                     break;
             }
         }
