@@ -1083,7 +1083,7 @@ namespace SelneTor
             {
                 ProcessStartInfo startInfo = new ProcessStartInfo()
                 {
-                    FileName = AssemblyInfoHelpBase.FfmepgPath,
+                    FileName = AssemblyInfoHelpBase.FfmpegPath,
                     Arguments = _arguments,
                     //--------
                     RedirectStandardOutput = true,

@@ -22,7 +22,7 @@ namespace SelneTor.HelpBase
         public static string AudioSavePath { get; set; } = OutDefaultPath;
 
         //程序目录下的ffmpeg.exe
-        public static string FfmepgPath => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ffmpeg.exe");
+        public static string FfmpegPath => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ffmpeg.exe");
 
         // 官方网站，产品化时开发者自行修改
         public static string OfficialWebsite { get; set; } = "https://www.example.com/";
