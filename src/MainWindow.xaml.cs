@@ -147,7 +147,7 @@ namespace SelneTor
                     // For non-members the offer window is shown. Its Closed handler runs before
                     // ShowDialog returns, so e.Cancel is set in time and the window stays open.
                     // Only ShutdownChange actually exits.
-                    var openVIP = new StaticForm.OpenVIPWindow2(true, 58d);
+                    var openVIP = new StaticForm.OpenVIPWindow(true, 58d);
                     openVIP.ShutdownChange += () =>
                     {
                         openVIP?.Close();
@@ -489,7 +489,7 @@ namespace SelneTor
                 if (AssemblyInfoHelpBase.UserConfig == null || AssemblyInfoHelpBase.UserConfig?.isreg != 1)
                 {
                     MaskinVis.Visibility = Visibility.Visible;
-                    var openVIP = new StaticForm.OpenVIPWindow2(true, 58d);
+                    var openVIP = new StaticForm.OpenVIPWindow(true, 58d);
                     openVIP.ShutdownChange += () =>
                     {
                         openVIP?.Close();
