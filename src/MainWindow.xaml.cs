@@ -1649,7 +1649,7 @@ namespace SelneTor
             canvas.Children.Clear();
 
             // waveformHeight / 2 is integer division, so the centre line sits at 152, not 152.5.
-            double halfHeight32767 = waveformHeight / 2;
+            double halfHeight = waveformHeight / 2;
 
             // When the latest buffer was silent, a single flat line replaces the whole history.
             // The cached decaying values are still stored and reappear on the next loud buffer.
@@ -1658,9 +1658,9 @@ namespace SelneTor
                 Line flatLine = new Line
                 {
                     X1 = 0,
-                    Y1 = halfHeight32767,
+                    Y1 = halfHeight,
                     X2 = waveformWidth,
-                    Y2 = halfHeight32767,
+                    Y2 = halfHeight,
                     StrokeThickness = 1
                 };
 
@@ -1673,8 +1673,8 @@ namespace SelneTor
                 {
                     // A cache entry of 32767 reaches the top edge (y = 0 after subtracting 152).
                     // -32767 reaches y = 304, and 0 stays on the centre line.
-                    var audioValue = ((double)waveformCache[i] / 32767.0);
-                    var heightValue = halfHeight32767 - audioValue * (waveformHeight / 2);
+                    var audioValue = waveformCache[i] / 32767.0;
+                    var heightValue = halfHeight - audioValue * (waveformHeight / 2);
 
                     Line line = new Line
                     {
@@ -1684,7 +1684,7 @@ namespace SelneTor
                     // Index 0, the oldest entry, is drawn at x = 800 and newer entries move left.
                     // The newest sample therefore appears on the left edge.
                     line.X1 = waveformWidth - i;
-                    line.Y1 = halfHeight32767;
+                    line.Y1 = halfHeight;
                     line.X2 = waveformWidth - i;
                     line.Y2 = heightValue;
                     canvas.Children.Add(line);
